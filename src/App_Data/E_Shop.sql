@@ -1,0 +1,6 @@
+CREATE TABLE Customers (CId INTEGER PRIMARY KEY, Name TEXT, Password TEXT, Email TEXT, DOB TEXT, Gender TEXT);
+CREATE TABLE Admins (AId INTEGER PRIMARY KEY, Name TEXT, Password TEXT);
+CREATE TABLE Products (PId INTEGER PRIMARY KEY, Category TEXT, Name TEXT, Quatity INTEGER, Amount TEXT, Image TEXT);
+CREATE TABLE Orders (OId INTEGER PRIMARY KEY, CId INTEGER REFERENCES Customers, PId INTEGER REFERENCES Products, Date TEXT, Amount TEXT, Quantity TEXT);
+CREATE TABLE Roles (Rolename TEXT, ApplicationName TEXT);
+CREATE TABLE UsersInRoles (Username TEXT, Rolename TEXT, ApplicationName TEXT);

@@ -1,0 +1,1 @@
+<%@ Application Inherits="OnlineElectronicsShopping.MvcApplication" Language="C#" %>

@@ -1,0 +1,59 @@
+using System.Diagnostics;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace OnlineElectronicsShopping.Tests
+{
+    // Talks HTTP to the site that ./start runs.
+    public class ShopTests
+    {
+        static readonly HttpClient client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri("http://127.0.0.1:8080/") };
+
+        static string Unique(string name)
+        {
+            return name + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        static string Get(string url)
+        {
+            return client.GetStringAsync(url).Result;
+        }
+
+        static HttpResponseMessage Post(string url, params string[] fields)
+        {
+            var form = new Dictionary<string, string>();
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                form[fields[i]] = fields[i + 1];
+            }
+            return client.PostAsync(url, new FormUrlEncodedContent(form)).Result;
+        }
+
+        static string Location(HttpResponseMessage response)
+        {
+            return response.Headers.Location.OriginalString;
+        }
+
+        // Adds a product with an image named after it, as Admin/ADD does, and returns its id from ViewAll.
+        static int Add(string name, string category)
+        {
+            var form = new MultipartFormDataContent();
+            form.Add(new StringContent(name), "N1");
+            form.Add(new StringContent("5"), "Q1");
+            form.Add(new StringContent("250"), "A1");
+            form.Add(new StringContent(category), "category");
+            form.Add(new ByteArrayContent(new byte[] { 71, 73, 70 }), "file", name + ".gif");
+            Assert.Equal(HttpStatusCode.Found, client.PostAsync("Admin/ADD1", form).Result.StatusCode);
+            return int.Parse(Regex.Match(Get("Admin/ViewAll"), "<td>(\\d+)</td><td>" + name + "</td>").Groups[1].Value);
+        }
+
+        [Fact]
+        public void AddedProductShowsOnHome()
+        {
+            string name = Unique("Phone");
+            int id = Add(name, "HTC");
+            Assert.Contains("<a href=\"/Home/details/" + id + "\">" + name + "</a>", Get(""));
+        }
+    }
+}
