@@ -1,5 +1,3 @@
-using System;
-
 namespace OnlineElectronicsShopping.Models
 {
     public class Admin
