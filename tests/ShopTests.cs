@@ -55,5 +55,33 @@ namespace OnlineElectronicsShopping.Tests
             int id = Add(name, "HTC");
             Assert.Contains("<a href=\"/Home/details/" + id + "\">" + name + "</a>", Get(""));
         }
+
+        [Fact]
+        public void BrandPageListsOnlyItsBrand()
+        {
+            string samsung = Unique("Samsung"), htc = Unique("Htc");
+            Add(samsung, "Samsung");
+            Add(htc, "HTC");
+            string page = Get("Home/Samsung");
+            Assert.Contains(samsung, page);
+            Assert.DoesNotContain(htc, page);
+        }
+
+        [Fact]
+        public void DetailsShowsProductAndUnknownIdIsNotFound()
+        {
+            string name = Unique("Phone");
+            Assert.Contains("<h2>" + name + "</h2>", Get("Home/details/" + Add(name, "Galaxy")));
+            Assert.Equal(HttpStatusCode.NotFound, client.GetAsync("Home/details/999999").Result.StatusCode);
+        }
+
+        [Fact]
+        public void PagesAnswer()
+        {
+            foreach (var url in new[] { "Home/CatIndex", "Home/About", "Home/Contact", "Cart", "Cart/shoppingcart", "Cart/checkout" })
+            {
+                Assert.Equal(HttpStatusCode.OK, client.GetAsync(url).Result.StatusCode);
+            }
+        }
     }
 }
