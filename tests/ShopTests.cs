@@ -78,10 +78,40 @@ namespace OnlineElectronicsShopping.Tests
         [Fact]
         public void PagesAnswer()
         {
-            foreach (var url in new[] { "Home/CatIndex", "Home/About", "Home/Contact", "Cart", "Cart/shoppingcart", "Cart/checkout" })
+            foreach (var url in new[] { "Home/CatIndex", "Home/About", "Home/Contact", "Cart", "Cart/shoppingcart", "Cart/checkout", "Account", "Account/Login", "Account/Signup", "Account/Role" })
             {
                 Assert.Equal(HttpStatusCode.OK, client.GetAsync(url).Result.StatusCode);
             }
+        }
+
+        [Fact]
+        public void CheckUserNameFindsSignedUpEmail()
+        {
+            string email = Unique("ann") + "@example.org";
+            Post("Account/Signup1", "uname", "ann", "password", "pw", "email", email, "calender", "2000-01-01", "gen", "Female");
+            Assert.Equal("true", Get("Account/CheckUserName?email=" + email));
+            Assert.Equal("false", Get("Account/CheckUserName?email=x" + email));
+        }
+
+        [Fact]
+        public void LoginSendsCustomerAdminAndWrongPassword()
+        {
+            string customer = Unique("ann"), admin = Unique("boss");
+            Post("Account/Signup1", "uname", customer, "password", "pw", "email", customer, "calender", "", "gen", "");
+            Process.Start("sqlite3", new[] { "../../../../src/App_Data/E_Shop.sqlite", ".param set :n " + admin, ".param set :p pw", "INSERT INTO Admins (Name, Password) VALUES (:n, :p)" }).WaitForExit();
+            Assert.Equal("/Account", Location(Post("Account/loginn", "n1", customer, "p1", "pw")));
+            Assert.Equal("/Admin", Location(Post("Account/loginn", "n1", admin, "p1", "pw")));
+            Assert.Equal("/Account/Login", Location(Post("Account/loginn", "n1", customer, "p1", "wrong")));
+        }
+
+        [Fact]
+        public void RoleTakesUserOnceAndMissingRoleFails()
+        {
+            string role = Unique("role");
+            Assert.Equal(HttpStatusCode.OK, Post("Account/Role", "RoleName", role).StatusCode);
+            Assert.Equal(HttpStatusCode.OK, Post("Account/UserRole", "UserName", "ann", "RoleName", role).StatusCode);
+            Assert.Equal(HttpStatusCode.InternalServerError, Post("Account/UserRole", "UserName", "ann", "RoleName", role).StatusCode);
+            Assert.Equal(HttpStatusCode.InternalServerError, Post("Account/UserRole", "UserName", "ann", "RoleName", Unique("none")).StatusCode);
         }
     }
 }
