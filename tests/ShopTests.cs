@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Net;
+using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -12,7 +13,7 @@ namespace OnlineElectronicsShopping.Tests
 
         static string Unique(string name)
         {
-            return name + Guid.NewGuid().ToString("N").Substring(0, 8);
+            return name + Guid.NewGuid().ToString("N")[..8];
         }
 
         static string Get(string url)
@@ -20,22 +21,12 @@ namespace OnlineElectronicsShopping.Tests
             return client.GetStringAsync(url).Result;
         }
 
-        static HttpResponseMessage Post(string url, params string[] fields)
+        static HttpResponseMessage Post(string url, string form)
         {
-            var form = new Dictionary<string, string>();
-            for (int i = 0; i < fields.Length; i += 2)
-            {
-                form[fields[i]] = fields[i + 1];
-            }
-            return client.PostAsync(url, new FormUrlEncodedContent(form)).Result;
+            return client.PostAsync(url, new StringContent(form, Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
         }
 
-        static string Location(HttpResponseMessage response)
-        {
-            return response.Headers.Location.OriginalString;
-        }
-
-        // Adds a product with an image named after it, as Admin/ADD does, and returns its id from ViewAll.
+        // Adds a product with an image named after it through Admin/ADD1; returns its id.
         static int Add(string name, string category)
         {
             var form = new MultipartFormDataContent();
@@ -54,6 +45,7 @@ namespace OnlineElectronicsShopping.Tests
             string name = Unique("Phone");
             int id = Add(name, "HTC");
             Assert.Contains("<a href=\"/Home/details/" + id + "\">" + name + "</a>", Get(""));
+            Assert.Equal(new byte[] { 71, 73, 70 }, client.GetByteArrayAsync("Uploads/images/" + name + ".gif").Result);
         }
 
         [Fact]
@@ -78,7 +70,7 @@ namespace OnlineElectronicsShopping.Tests
         [Fact]
         public void PagesAnswer()
         {
-            foreach (var url in new[] { "Home/CatIndex", "Home/About", "Home/Contact", "Cart", "Cart/shoppingcart", "Cart/checkout", "Account", "Account/Login", "Account/Signup", "Account/Role" })
+            foreach (var url in new[] { "Home/CatIndex", "Home/About", "Home/Contact", "Cart", "Cart/shoppingcart", "Cart/checkout", "Account", "Account/Login", "Account/Signup", "Account/Role", "Admin", "Admin/ADD", "Admin/Delete", "Admin/Update" })
             {
                 Assert.Equal(HttpStatusCode.OK, client.GetAsync(url).Result.StatusCode);
             }
@@ -88,7 +80,7 @@ namespace OnlineElectronicsShopping.Tests
         public void CheckUserNameFindsSignedUpEmail()
         {
             string email = Unique("ann") + "@example.org";
-            Post("Account/Signup1", "uname", "ann", "password", "pw", "email", email, "calender", "2000-01-01", "gen", "Female");
+            Post("Account/Signup1", "uname=ann&password=pw&email=" + email);
             Assert.Equal("true", Get("Account/CheckUserName?email=" + email));
             Assert.Equal("false", Get("Account/CheckUserName?email=x" + email));
         }
@@ -97,21 +89,42 @@ namespace OnlineElectronicsShopping.Tests
         public void LoginSendsCustomerAdminAndWrongPassword()
         {
             string customer = Unique("ann"), admin = Unique("boss");
-            Post("Account/Signup1", "uname", customer, "password", "pw", "email", customer, "calender", "", "gen", "");
+            Post("Account/Signup1", "password=pw&uname=" + customer + "&email=" + customer);
             Process.Start("sqlite3", new[] { "../../../../src/App_Data/E_Shop.sqlite", ".param set :n " + admin, ".param set :p pw", "INSERT INTO Admins (Name, Password) VALUES (:n, :p)" }).WaitForExit();
-            Assert.Equal("/Account", Location(Post("Account/loginn", "n1", customer, "p1", "pw")));
-            Assert.Equal("/Admin", Location(Post("Account/loginn", "n1", admin, "p1", "pw")));
-            Assert.Equal("/Account/Login", Location(Post("Account/loginn", "n1", customer, "p1", "wrong")));
+            Assert.Equal("/Account", Post("Account/loginn", "p1=pw&n1=" + customer).Headers.Location.OriginalString);
+            Assert.Equal("/Admin", Post("Account/loginn", "p1=pw&n1=" + admin).Headers.Location.OriginalString);
+            Assert.Equal("/Account/Login", Post("Account/loginn", "p1=wrong&n1=" + customer).Headers.Location.OriginalString);
         }
 
         [Fact]
         public void RoleTakesUserOnceAndMissingRoleFails()
         {
             string role = Unique("role");
-            Assert.Equal(HttpStatusCode.OK, Post("Account/Role", "RoleName", role).StatusCode);
-            Assert.Equal(HttpStatusCode.OK, Post("Account/UserRole", "UserName", "ann", "RoleName", role).StatusCode);
-            Assert.Equal(HttpStatusCode.InternalServerError, Post("Account/UserRole", "UserName", "ann", "RoleName", role).StatusCode);
-            Assert.Equal(HttpStatusCode.InternalServerError, Post("Account/UserRole", "UserName", "ann", "RoleName", Unique("none")).StatusCode);
+            Post("Account/Role", "RoleName=" + role);
+            Assert.Equal(HttpStatusCode.OK, Post("Account/UserRole", "UserName=ann&RoleName=" + role).StatusCode);
+            Assert.Equal(HttpStatusCode.InternalServerError, Post("Account/UserRole", "UserName=ann&RoleName=" + role).StatusCode);
+            Assert.Equal(HttpStatusCode.InternalServerError, Post("Account/UserRole", "UserName=ann&RoleName=x" + role).StatusCode);
+        }
+
+        [Fact]
+        public void UpdateProductChangesFields()
+        {
+            string name = Unique("Phone");
+            int id = Add(name, "HTC");
+            Assert.Contains("value=\"" + name + "\"", Get("Admin/Update1?PId=" + id));
+            Post("Admin/Update_Product/" + id, "quan=9&price=99&category=Galaxy&file=x.gif&uname=" + name + "x");
+            Assert.Contains("<td>" + id + "</td><td>" + name + "x</td><td>Galaxy</td><td>9</td><td>99</td><td><img src=\"/Uploads/images/x.gif\"", Get("Admin/ViewAll"));
+        }
+
+        [Fact]
+        public void DeleteRemovesProduct()
+        {
+            string first = Unique("Phone"), second = Unique("Phone");
+            Post("Admin/Delete1", "ID=" + Add(first, "HTC"));
+            client.GetAsync("Admin/Delete_prod/" + Add(second, "HTC")).Wait();
+            string page = Get("Admin/ViewAll");
+            Assert.DoesNotContain(first, page);
+            Assert.DoesNotContain(second, page);
         }
     }
 }
