@@ -6,7 +6,6 @@ using Xunit;
 
 namespace OnlineElectronicsShopping.Tests
 {
-    // Talks HTTP to the site that ./start runs.
     public class ShopTests
     {
         static readonly HttpClient client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri("http://127.0.0.1:8080/") };
@@ -26,15 +25,14 @@ namespace OnlineElectronicsShopping.Tests
             return client.PostAsync(url, new StringContent(form, Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
         }
 
-        // Adds a product with an image named after it through Admin/ADD1; returns its id.
-        static int Add(string name, string category)
+        static int Add(string name, string category, string extension = ".gif")
         {
             var form = new MultipartFormDataContent();
             form.Add(new StringContent(name), "N1");
             form.Add(new StringContent("5"), "Q1");
             form.Add(new StringContent("250"), "A1");
             form.Add(new StringContent(category), "category");
-            form.Add(new ByteArrayContent(new byte[] { 71, 73, 70 }), "file", name + ".gif");
+            form.Add(new ByteArrayContent(new byte[] { 71, 73, 70 }), "file", name + extension);
             Assert.Equal(HttpStatusCode.Found, client.PostAsync("Admin/ADD1", form).Result.StatusCode);
             return int.Parse(Regex.Match(Get("Admin/ViewAll"), "<td>(\\d+)</td><td>" + name + "</td>").Groups[1].Value);
         }
@@ -46,6 +44,8 @@ namespace OnlineElectronicsShopping.Tests
             int id = Add(name, "HTC");
             Assert.Contains("<a href=\"/Home/details/" + id + "\">" + name + "</a>", Get(""));
             Assert.Equal(new byte[] { 71, 73, 70 }, client.GetByteArrayAsync("Uploads/images/" + name + ".gif").Result);
+            Add(name, "HTC", ".txt");
+            Assert.Equal(HttpStatusCode.NotFound, client.GetAsync("Uploads/images/" + name + ".txt").Result.StatusCode);
         }
 
         [Fact]

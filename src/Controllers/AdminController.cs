@@ -31,7 +31,7 @@ namespace OnlineElectronicsShopping.Controllers
             add.Amount = price;
             add.Quatity =Convert.ToInt32(quan);
             add.Category = Request["category"];
-            if (file != null && file.ContentLength > 0)
+            if (file != null && file.ContentLength > 0 && new[] { ".gif", ".jpg", ".jpeg", ".png" }.Contains(Path.GetExtension(file.FileName).ToLower()))
             {
                     add.Image = file.FileName;
                     var filename = Path.GetFileName(file.FileName);
