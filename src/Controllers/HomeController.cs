@@ -12,8 +12,7 @@ namespace OnlineElectronicsShopping.Controllers
         public ActionResult Index()
         {
             var context = new E_ShopEntities();
-            var Item = context.Products;
-            ViewBag.product = Item.ToList();
+            ViewBag.product = context.Products.ToList();
 
             return View();
         }
@@ -47,16 +46,14 @@ namespace OnlineElectronicsShopping.Controllers
         public ActionResult HTC()
         {
             var context = new E_ShopEntities();
-            var Item = context.Products;
-            ViewBag.product = Item.ToList();
+            ViewBag.product = context.Products.ToList();
             return View();
         }
 
         public ActionResult Galaxy()
         {
             var context = new E_ShopEntities();
-            var Item = context.Products;
-            ViewBag.product = Item.ToList();
+            ViewBag.product = context.Products.ToList();
             return View();
         }
 
@@ -65,8 +62,7 @@ namespace OnlineElectronicsShopping.Controllers
         {
 
             var context = new E_ShopEntities();
-            var Item = context.Products;
-            ViewBag.product = Item.ToList();
+            ViewBag.product = context.Products.ToList();
             return View();
         }
     }
