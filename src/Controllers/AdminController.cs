@@ -49,9 +49,8 @@ namespace OnlineElectronicsShopping.Controllers
         }
         public ActionResult Delete1()
         {
-            Product delete = new Product();
             int Id = int.Parse(Request["ID"]);
-            delete = es1.Products.First(x => x.PId == Id);
+            Product delete = es1.Products.First(x => x.PId == Id);
             es1.Products.Remove(delete);
             es1.SaveChanges();
             return RedirectToAction("Index", "Admin");
@@ -63,7 +62,6 @@ namespace OnlineElectronicsShopping.Controllers
             string quan = Request["quan"];
             string price = Request["price"];
             string category = Request["category"];
-            string image = Request["file"];
             del.Name = name;
             del.Quatity = Convert.ToInt32(quan);
             del.Amount = price;
