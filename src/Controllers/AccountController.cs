@@ -73,8 +73,6 @@ namespace OnlineElectronicsShopping.Controllers
             string name = Request["email"];
             List<Customer> searchresult = es.Customers.ToList();
 
-            List<Admin> searchresult1 = es.Admins.ToList();
-
             foreach(var check in searchresult)
             {
                 if(check.Email.Equals(name))
